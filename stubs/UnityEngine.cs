@@ -199,7 +199,7 @@ namespace UnityEngine
             foreach (var c in components.ToList()) Engine.Call(c, methodName, value);
         }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(g => g.tag == tag && !g.destroyed && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
