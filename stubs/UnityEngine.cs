@@ -141,9 +141,9 @@ namespace UnityEngine
             {
                 var copy = new GameObject(t.gameObject.name) { tag = t.gameObject.tag };
                 copy.SetActive(t.gameObject.activeSelf);
+                if (t != original.transform) copy.transform.parent = (Transform)map[t.parent];
                 copy.transform.localPosition = t.localPosition;
                 copy.transform.localRotation = t.localRotation;
-                if (t != original.transform) copy.transform.parent = (Transform)map[t.parent];
                 map[t.gameObject] = copy;
                 map[t] = copy.transform;
                 foreach (var c in t.gameObject.components.Skip(1)) map[c] = copy.AddComponent(c.GetType());
