@@ -105,6 +105,7 @@ public static class Game
                 gregDialog.textDisplay = Ui<TextMeshProUGUI>("GregText");
                 gregDialog.sentences = new[] { "Hi, I am Greg.", "Clear the levels and bring me trophies." };
                 gregDialog.pressSpace = Make("PressSpace");
+                gregDialog.typingSpeed = 0.02f;
                 startRun = Make("StartRun", 5, 5);
                 var run = startRun.AddComponent<StartRun>();
                 run.levelAmount = 3;
@@ -129,6 +130,7 @@ public static class Game
                 judgeDialog.textDisplay = Ui<TextMeshProUGUI>("JudgeText");
                 judgeDialog.sentences = new[] { "You stand before the judge.", "Survive!" };
                 judgeDialog.pressSpace = Make("PressSpace");
+                judgeDialog.typingSpeed = 0.02f;
                 var spawner = Make("Spawner").AddComponent<BossEnemy>();
                 spawner.bossEnemy = Engine.Prefab(Enemy(0, 0));
                 spawner.spawnPointLeft = new Vector3(-8, 0, 10);

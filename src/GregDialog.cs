@@ -14,14 +14,14 @@ public class GregDialog : MonoBehaviour
     public GameObject pressSpace;
    
    /// <summary>
-   /// Appends one character every 0.02 s; typingSpeed is not read here, so the pace is fixed.
+   /// Appends one character every typingSpeed seconds.
    /// </summary>
    IEnumerator Type()
     {
         foreach (char letter in sentences[index].ToCharArray())
         {
             textDisplay.text += letter;
-            yield return new WaitForSeconds(0.02f);
+            yield return new WaitForSeconds(typingSpeed);
 
         }
     }

@@ -30,8 +30,7 @@ public class PlayerHealth : MonoBehaviour
         {
             PlayerPrefs.SetFloat("health", 3);
             SceneManager.LoadScene("Lobby");
-            // Uses the score read in Start, so points earned this scene are lost on death.
-            PlayerPrefs.SetFloat("score", score - 500);
+            PlayerPrefs.SetFloat("score", PlayerPrefs.GetFloat("score", 0) - 500);
         }
         else
         {

@@ -157,11 +157,12 @@ public class GameTests
         var slider = Game.body.GetComponent<HealthBar>().slider;
         Assert.Equal(3, slider.maxValue);
         Assert.Equal(2, slider.value);
+        PlayerPrefs.SetFloat("score", 900);
         PlayerPrefs.SetFloat("health", 0);
         Game.Frames(1);
         Assert.Equal("Lobby", Active);
         Assert.Equal(3, PlayerPrefs.GetFloat("health", 0));
-        Assert.Equal(300, PlayerPrefs.GetFloat("score", 0));
+        Assert.Equal(400, PlayerPrefs.GetFloat("score", 0));
     }
 
     [Fact]
