@@ -30,7 +30,8 @@ public class PlayerHealth : MonoBehaviour
         {
             PlayerPrefs.SetFloat("health", 3);
             SceneManager.LoadScene("Lobby");
-            PlayerPrefs.SetFloat("score", PlayerPrefs.GetFloat("score", 0) - 500);
+            score = PlayerPrefs.GetFloat("score", 0);
+            PlayerPrefs.SetFloat("score", score - 500);
         }
         else
         {
